@@ -46,6 +46,8 @@ public sealed class MonoPInvokeCallbackAttribute : System.Attribute
         string adUnitId = "YOUR_ANDROID_INTERSTITIAL_AD_UNIT_ID";
 
         // Initialize an InterstitialAd.
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(adUnitId);
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder().Build();

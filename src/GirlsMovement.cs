@@ -165,7 +165,7 @@ public class GirlsMovement : MonoBehaviour
             return;
         }
 
-        if (Mathf.Abs(GirlsParent.transform.eulerAngles.y - FuturePosition.y) < 5)
+        if (Mathf.Abs(GirlsParent.transform.eulerAngles.y - FuturePosition.y) < Mathf.Max(5, Time.deltaTime * 200))
         {
             if (Mathf.Abs(StartPosition.y - FuturePosition.y) > 45)
             {

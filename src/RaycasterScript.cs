@@ -123,7 +123,7 @@ public class RaycasterScript : MonoBehaviour
                 // child arms a swipe, and a press on a Content child arms a scroll.
                 if (SceneManager.GetActiveScene().buildIndex == 2)
                 {
-                    if (currentObject.transform.parent.name == "FirstSet" || currentObject.transform.parent.name == "SecondSet")
+                    if (currentObject.transform.parent != null && (currentObject.transform.parent.name == "FirstSet" || currentObject.transform.parent.name == "SecondSet"))
                     {
                         canSwipe = true;
                     }
@@ -283,7 +283,7 @@ public class RaycasterScript : MonoBehaviour
                 {
                     // A category tap counts only if this press made no swipe or scroll; the button
                     // names must parse as integers, or int.Parse throws.
-                    if (currentObject.transform.parent.name == "FirstSet" || currentObject.transform.parent.name == "SecondSet")
+                    if (currentObject.transform.parent != null && (currentObject.transform.parent.name == "FirstSet" || currentObject.transform.parent.name == "SecondSet"))
                         if (!swiped && !scrolled)
                         {
                             // Tapping the category that is already open does nothing.

@@ -23,6 +23,7 @@ public class DressupTests : GameTest
         Do("tap " + girl, "wait 3");
 
         Assert.Equal((1f, 0f), (blackOpen, blackClosed));
+        AssertInOrder(Output, "interstitial shown", "interstitial destroyed", "interstitial loaded");
         Assert.True(AdMob.interstitial.IsLoaded());
         Assert.Equal(0, GameManager.Clicks);
         Assert.Equal("Dressup", SceneManager.GetActiveScene().name);

@@ -77,5 +77,7 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("interstitial closed");
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
+
+        public void Destroy() => Console.WriteLine("interstitial destroyed");
     }
 }

@@ -140,6 +140,8 @@ namespace UnityEngine
         public const float Deg2Rad = MathF.PI / 180, Rad2Deg = 180 / MathF.PI;
 
         public static float Abs(float f) => Math.Abs(f);
+
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Random
