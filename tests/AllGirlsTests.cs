@@ -16,7 +16,7 @@ public class AllGirlsTests : GameTest
     }
 
     [Fact]
-    public void J6_AllGirlsShowsTheSavedOutfitsTurnsTheRingAndBlinks()
+    public void AllGirlsShowsTheSavedOutfitsTurnsTheRingAndBlinks()
     {
         Save("-1.1,-1.0,-1.0,-1.0,-1.0", "-1.1,-1.0,-1.0,-1.0,-1.0", "-1.1,2.0,-1.0,-1.0,-1.0", "-1.1,-1.0,-1.0,-1.0,-1.0", "-1.1,-1.0,-1.0,-1.0,3.0");
         OpenAllGirls("wait 1.8");
@@ -63,7 +63,7 @@ public class AllGirlsTests : GameTest
     }
 
     [Fact]
-    public void J13_SnapShotSavesTheSceneWithoutTheButtonsAndBanner()
+    public void SnapShotSavesTheSceneWithoutTheButtonsAndBanner()
     {
         OpenAllGirls();
         int mark = Output.Length;
@@ -78,7 +78,7 @@ public class AllGirlsTests : GameTest
     }
 
     [Fact]
-    public void J14_ResetRewritesTheSaveDestroysTheBannerAndRestartsAtCover()
+    public void ResetRewritesTheSaveDestroysTheBannerAndRestartsAtCover()
     {
         Save("1.1,1.0,1.0,1.0,1.0", "-1.1,-1.0,-1.0,-1.0,-1.0", "-1.1,-1.0,-1.0,-1.0,-1.0", "-1.1,-1.0,-1.0,-1.0,-1.0", "-1.1,-1.0,-1.0,-1.0,-1.0");
         OpenAllGirls();

@@ -8,7 +8,7 @@ using Xunit;
 public class CoverTests : GameTest
 {
     [Fact]
-    public void J1_StartMakesTheFilesAnimatesTheBarsClosesTheOverlayAndLoadsTheAds()
+    public void StartMakesTheFilesAnimatesTheBarsClosesTheOverlayAndLoadsTheAds()
     {
         Start();
         Transform bar = GameObject.Find("Chenar/Bar").transform, loading = GameObject.Find("LoadingBar").transform;
@@ -27,7 +27,7 @@ public class CoverTests : GameTest
     }
 
     [Fact]
-    public void J2_SoundOffSilencesTheClipsAndIsReadBackAtTheNextStart()
+    public void SoundOffSilencesTheClipsAndIsReadBackAtTheNextStart()
     {
         Start();
         Do("tap Sound", "tap PlayBtn");
@@ -46,7 +46,7 @@ public class CoverTests : GameTest
     }
 
     [Fact]
-    public void J3_LinksOpenTheGameManagersUrls()
+    public void LinksOpenTheGameManagersUrls()
     {
         Start();
         Do("tap Rate", "tap MoreApps", "tap Privacy");
@@ -55,7 +55,7 @@ public class CoverTests : GameTest
     }
 
     [Fact]
-    public void J4_PlayHidesTheBannerShowsTheOverlayAndLoadsLevelSelect()
+    public void PlayHidesTheBannerShowsTheOverlayAndLoadsLevelSelect()
     {
         Start();
         Do("wait 1");
@@ -71,7 +71,7 @@ public class CoverTests : GameTest
     }
 
     [Fact]
-    public void J15_BackKeyOpensTheExitPanelNoClosesItAndYesQuitsSaving()
+    public void BackKeyOpensTheExitPanelNoClosesItAndYesQuitsSaving()
     {
         Start();
         Do("wait 1", "key Escape");
@@ -88,7 +88,7 @@ public class CoverTests : GameTest
     }
 
     [Fact]
-    public void J16_RatePanelHidesTheBannerRatesAndCloses()
+    public void RatePanelHidesTheBannerRatesAndCloses()
     {
         Start();
         Do("wait 1", "tap RateUs");
@@ -105,7 +105,7 @@ public class CoverTests : GameTest
     }
 
     [Fact]
-    public void J17_PauseWritesBothFilesFromMemory()
+    public void PauseWritesBothFilesFromMemory()
     {
         Start();
         Do("tap Sound");
@@ -116,7 +116,7 @@ public class CoverTests : GameTest
     }
 
     [Fact]
-    public void J18_PausePutsTheLoadedBannerBackAtTheBottom()
+    public void PausePutsTheLoadedBannerBackAtTheBottom()
     {
         Start();
         Do("wait 1");
@@ -128,7 +128,7 @@ public class CoverTests : GameTest
     [Theory]
     [InlineData("1080x2340", CameraResolutionScript.AspectRatios.High)]
     [InlineData("1200x1920", CameraResolutionScript.AspectRatios.Wide)]
-    public void J19_ScreenShapesScaleTheCoverPinTheCornersAndShrinkTheMainButtons(string screen, CameraResolutionScript.AspectRatios shape)
+    public void ScreenShapesScaleTheCoverPinTheCornersAndShrinkTheMainButtons(string screen, CameraResolutionScript.AspectRatios shape)
     {
         Start(screen);
         Assert.Equal(shape, CameraResolutionScript.AspectRatio);

@@ -13,7 +13,7 @@ public class DressupTests : GameTest
     [InlineData("Daisy", 3)]
     [InlineData("Addie", 4)]
     [InlineData("Bella", 5)]
-    public void J5_PickingACharacterShowsTheInterstitialAndOpensHerDressup(string girl, int scene)
+    public void PickingACharacterShowsTheInterstitialAndOpensHerDressup(string girl, int scene)
     {
         Start();
         Do("tap PlayBtn", "wait 3");
@@ -44,7 +44,7 @@ public class DressupTests : GameTest
     }
 
     [Fact]
-    public void J7_DressupShowsTheSavedOutfitAndTheDefaultArt()
+    public void DressupShowsTheSavedOutfitAndTheDefaultArt()
     {
         Save("-1.1,-1.0,-1.0,-1.0,-1.0", "-1.1,2.0,-1.0,-1.0,-1.0", "-1.1,-1.0,-1.0,-1.0,-1.0", "-1.1,-1.0,-1.0,-1.0,-1.0", "-1.1,-1.0,-1.0,-1.0,-1.0");
         OpenDressup();
@@ -56,7 +56,7 @@ public class DressupTests : GameTest
     }
 
     [Fact]
-    public void J8_CategoryTurnsItsButtonOnLaysOutItsItemsAndGlowsTheChosenOne()
+    public void CategoryTurnsItsButtonOnLaysOutItsItemsAndGlowsTheChosenOne()
     {
         OpenDressup();
         Do("tap FirstSet/1", "wait 1");
@@ -76,7 +76,7 @@ public class DressupTests : GameTest
     }
 
     [Fact]
-    public void J9_ItemDressesHerClearsConflictsAndTappedAgainRestoresTheDefault()
+    public void ItemDressesHerClearsConflictsAndTappedAgainRestoresTheDefault()
     {
         OpenDressup();
         Do("tap FirstSet/2", "wait 1", "tap Content/3", "wait 1");
@@ -119,7 +119,7 @@ public class DressupTests : GameTest
     }
 
     [Fact]
-    public void J10_ScrollingMovesTheItemsWithinTheLayoutsLimits()
+    public void ScrollingMovesTheItemsWithinTheLayoutsLimits()
     {
         OpenDressup();
         Transform content = GameObject.Find("Content").transform;
@@ -135,7 +135,7 @@ public class DressupTests : GameTest
     }
 
     [Fact]
-    public void J11_SwipesAndArrowsMoveBetweenTheMainButtonSets()
+    public void SwipesAndArrowsMoveBetweenTheMainButtonSets()
     {
         OpenDressup();
         Do("drag FirstSet/0 -1 0");
@@ -153,7 +153,7 @@ public class DressupTests : GameTest
     }
 
     [Fact]
-    public void J12_DoneGoesBackToLevelSelectKeepingTheChoiceForTheSave()
+    public void DoneGoesBackToLevelSelectKeepingTheChoiceForTheSave()
     {
         OpenDressup();
         Do("tap FirstSet/1", "wait 1", "tap Content/2", "wait 1", "tap Done", "wait 3");
