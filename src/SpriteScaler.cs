@@ -97,7 +97,7 @@ public class SpriteScaler : MonoBehaviour
         {
             FutureScale = new Vector3(FutureScale.y, FutureScale.y, 0);
         }
-        if (SceneManager.GetActiveScene().buildIndex == 1 && CameraResolutionScript.AspectRatio == 0)
+        if (SceneManager.GetActiveScene().buildIndex == 1 && CameraResolutionScript.AspectRatio == CameraResolutionScript.AspectRatios.Normal)
         {
             Cover.transform.localScale = FutureScale;
         }
