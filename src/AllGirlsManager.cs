@@ -70,9 +70,7 @@ public class AllGirlsManager : MonoBehaviour
                     {
                         if (FileManager.instance.CategoryNames[j] == b)
                         {
-                            // Adding b + 0 appends the character "0"; for character 2 this gives
-                            // "Dress up/Fata2-" + b + "0".
-                            req = Resources.LoadAsync<Sprite>("Dress up/Fata" + (i + 1) + "-" + b + 0);
+                            req = Resources.LoadAsync<Sprite>("Dress up/Fata" + (i + 1) + "-" + b + "0");
                             while (!req.isDone)
                             {
                                 yield return null;
