@@ -168,13 +168,13 @@ public class ContentManager : MonoBehaviour
         // The guard accepts -1 but not 0; index 0 would read entry -1 and throw.
         if (index == -1 ||index - 1 >= SecondaryButtonsGlow.Count)
             return;
-        SecondaryButtonsGlow[index - 1].GetComponent<SpriteRenderer>().color = GoldColor;
+        SecondaryButtonsGlow[index - 1].color = GoldColor;
     }
     public void HideGlow(int index)
     {
         if (index == -1 || index - 1>= SecondaryButtonsGlow.Count )
             return;
-        SecondaryButtonsGlow[index - 1].GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+        SecondaryButtonsGlow[index - 1].color = new Color(1, 1, 1, 0);
 
     }
 
