@@ -118,7 +118,7 @@ public class FileManager : MonoBehaviour
         CategoryDefaults = new List<List<bool>>();
 
         StreamReader sr = new StreamReader(playerFilePath, Encoding.Default);
-        string[] lines = sr.ReadLine().Split(Convert.ToChar(","));
+        string[] lines = sr.ReadLine().Split(',');
 
         while (lines != null)
         {
@@ -127,7 +127,7 @@ public class FileManager : MonoBehaviour
 
             foreach (string line in lines)
             {
-                string[] data = line.Split(Convert.ToChar("."));
+                string[] data = line.Split('.');
 
                 tempIndexes.Add(int.Parse(data[0]));
 
@@ -146,7 +146,7 @@ public class FileManager : MonoBehaviour
 
             try
             {
-                lines = sr.ReadLine().Split(Convert.ToChar(","));
+                lines = sr.ReadLine().Split(',');
             }
             catch { break; }
         }
@@ -171,7 +171,7 @@ public class FileManager : MonoBehaviour
     void LoadSettingsFile()
     {
         StreamReader sr = new StreamReader(settingsFilePath, Encoding.Default);
-        string[] lines = sr.ReadLine().Split(Convert.ToChar(":"));
+        string[] lines = sr.ReadLine().Split(':');
         if (lines[1] == "1")
         {
             //SOUND ENABLED
