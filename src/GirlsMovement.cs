@@ -21,7 +21,7 @@ public class GirlsMovement : MonoBehaviour
     private Transform GirlsParent;
 
     public Camera camera;
-    private Vector3 StartWordMousePosition, CurrentWordMousePosition, PreviousWordMousePosition;
+    private Vector3 StartWorldMousePosition, CurrentWorldMousePosition, PreviousWorldMousePosition;
     public bool canSwipe;
 
     private bool Lerp;
@@ -61,8 +61,8 @@ public class GirlsMovement : MonoBehaviour
                 {
                     canSwipe = true;
 
-                    StartWordMousePosition = camera.ScreenToWorldPoint(Input.mousePosition);
-                    CurrentWordMousePosition = StartWordMousePosition;
+                    StartWorldMousePosition = camera.ScreenToWorldPoint(Input.mousePosition);
+                    CurrentWorldMousePosition = StartWorldMousePosition;
 
                     StartPosition = GirlsParent.transform.rotation.eulerAngles;
                 }
@@ -71,18 +71,18 @@ public class GirlsMovement : MonoBehaviour
 
         if (Input.GetMouseButton(0) && canSwipe)
         {
-            PreviousWordMousePosition = CurrentWordMousePosition;
-            CurrentWordMousePosition = camera.ScreenToWorldPoint(Input.mousePosition);
+            PreviousWorldMousePosition = CurrentWorldMousePosition;
+            CurrentWorldMousePosition = camera.ScreenToWorldPoint(Input.mousePosition);
 
-            currentAngle += CurrentWordMousePosition.x - PreviousWordMousePosition.x;
+            currentAngle += CurrentWorldMousePosition.x - PreviousWorldMousePosition.x;
 
-            GirlsParent.Rotate(0, (CurrentWordMousePosition.x - PreviousWordMousePosition.x) * rotationSpeed * -1, 0);
+            GirlsParent.Rotate(0, (CurrentWorldMousePosition.x - PreviousWorldMousePosition.x) * rotationSpeed * -1, 0);
 
-            if (CurrentWordMousePosition.x - PreviousWordMousePosition.x > 0)
+            if (CurrentWorldMousePosition.x - PreviousWorldMousePosition.x > 0)
             {
                 Direction = Directions.Right;
             }
-            else if (CurrentWordMousePosition.x - PreviousWordMousePosition.x < 0)
+            else if (CurrentWorldMousePosition.x - PreviousWorldMousePosition.x < 0)
             {
                 Direction = Directions.Left;
             }
@@ -97,7 +97,7 @@ public class GirlsMovement : MonoBehaviour
             canSwipe = false;
             Direction = Directions.Stop;
 
-            if (Vector3.Distance(StartWordMousePosition, CurrentWordMousePosition) < 0.01)//if distance is too small we stop
+            if (Vector3.Distance(StartWorldMousePosition, CurrentWorldMousePosition) < 0.01)//if distance is too small we stop
             {
                 return;
             }

@@ -27,7 +27,7 @@ public class RaycasterScript : MonoBehaviour
     /// <summary>
     /// used to calculate swipe 
     /// </summary>
-    private Vector2 CurrentWordMousePosition, StartWordMousePosition;
+    private Vector2 CurrentWorldMousePosition, StartWorldMousePosition;
     /// <summary>
     /// Thresholds in world units, measured from the press point: a horizontal drag of at least 0.5
     /// fires one swipe, and a vertical drag beyond 0.1 starts scrolling.
@@ -105,7 +105,7 @@ public class RaycasterScript : MonoBehaviour
                 if (currentObject.transform.name == "BG")
                     return;
                 // Start point for both the swipe and the scroll distance checks.
-                StartWordMousePosition = camera.ScreenToWorldPoint(Input.mousePosition);
+                StartWorldMousePosition = camera.ScreenToWorldPoint(Input.mousePosition);
 
                 if (currentObject.transform.name == "yes")
                 {
@@ -157,29 +157,29 @@ public class RaycasterScript : MonoBehaviour
         {
             // Previous frame's pointer position, so scrolling moves the content by this frame's
             // change only.
-            var lastFingerMovement = CurrentWordMousePosition;
-            CurrentWordMousePosition = camera.ScreenToWorldPoint(Input.mousePosition);
+            var lastFingerMovement = CurrentWorldMousePosition;
+            CurrentWorldMousePosition = camera.ScreenToWorldPoint(Input.mousePosition);
 
             //vertical scroll
             if (canScroll)
             {
                 // Example: a press at y 0 that is now at y 0.15 exceeds 0.1, so the content moves
                 // by the last frame's change times 1.5, e.g. 0.04 becomes 0.06.
-                if (Mathf.Abs(StartWordMousePosition.y - CurrentWordMousePosition.y) > distanceForScroll)
+                if (Mathf.Abs(StartWorldMousePosition.y - CurrentWorldMousePosition.y) > distanceForScroll)
                 {
                     scrolled = true;
-                    ContentManager.instance.MoveContent((CurrentWordMousePosition.y - lastFingerMovement.y) * 1.5f);
+                    ContentManager.instance.MoveContent((CurrentWorldMousePosition.y - lastFingerMovement.y) * 1.5f);
                 }
             }
 
             //horizontal swipe
             if (canSwipe)
             {
-                if (Mathf.Abs(StartWordMousePosition.x - CurrentWordMousePosition.x) >= distanceForSwipe)
+                if (Mathf.Abs(StartWorldMousePosition.x - CurrentWorldMousePosition.x) >= distanceForSwipe)
                 {
                     // Example: start x 1.0 and current x 0.4 give 0.6, which is at least 0.5 and
                     // positive, so the drag went left and isRight is false.
-                    if (StartWordMousePosition.x - CurrentWordMousePosition.x > 0)
+                    if (StartWorldMousePosition.x - CurrentWorldMousePosition.x > 0)
                     {
                         isRight = false;
                     }
