@@ -23,10 +23,10 @@ public class LevelLoader : MonoBehaviour
         BannerControl.HideBannerAd();
         BannerControl.CanShowBannerAd = false;
 
-        StartCoroutine(LoadSceneCorutine(buildIndex));
+        StartCoroutine(LoadSceneCoroutine(buildIndex));
     }
 
-    public IEnumerator LoadSceneCorutine(int buildIndex)
+    public IEnumerator LoadSceneCoroutine(int buildIndex)
     {
         yield return new WaitForSeconds(0.2f);
 
