@@ -90,7 +90,7 @@ public class ContentManager : MonoBehaviour
 
     public void LoadSecondaryButtons()
     {
-        RaycasterScript.instance.isAnimatig = true;
+        RaycasterScript.instance.isAnimating = true;
 
         int currentFormat = DressupManager.instance.SecondaryButtonsSpacing[DressupManager.CurrentCategory];
 
@@ -160,7 +160,7 @@ public class ContentManager : MonoBehaviour
 
         yield return new WaitForSeconds(.3f);
 
-        RaycasterScript.instance.isAnimatig = false;
+        RaycasterScript.instance.isAnimating = false;
     }
 
     public void ShowGlow(int index)

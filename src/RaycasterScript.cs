@@ -2,7 +2,7 @@
  * Turns raw mouse or touch input into game actions each frame. A press raycasts from the camera
  * and, on the dress-up scene, can start a horizontal swipe or a vertical scroll. Holding the
  * button drives that gesture, and the release fires a tap chosen by the hit object's name and the
- * active scene. All input is ignored while LevelLoader.isLoadingScene or isAnimatig is set. The
+ * active scene. All input is ignored while LevelLoader.isLoadingScene or isAnimating is set. The
  * swiped and scrolled flags carry from press through drag to release so that a drag never also
  * counts as a tap.
  */
@@ -41,7 +41,7 @@ public class RaycasterScript : MonoBehaviour
     /// <summary>
     /// While true, every pointer event is ignored.
     /// </summary>
-    public bool isAnimatig;
+    public bool isAnimating;
 
     private SpriteRenderer SoundBtn;
     public GameObject ExitPanel;
@@ -92,7 +92,7 @@ public class RaycasterScript : MonoBehaviour
 
     private void VerifyRaycastHit()
     {
-        if (LevelLoader.isLoadingScene || isAnimatig)
+        if (LevelLoader.isLoadingScene || isAnimating)
             return;
 
         if (Input.GetMouseButtonDown(0))
